@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SetRenderTexture : MonoBehaviour
+{
+	public RenderTexture renderTexture;
+	
+	void Start ()
+	{
+		renderer.material.mainTexture = renderTexture;
+	}
+}
