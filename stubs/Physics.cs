@@ -1,0 +1,143 @@
+// Stand-in of the Unity engine: box colliders, queries and movers; no physics solver.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public Vector3 point;
+	}
+
+	public static class Physics
+	{
+		internal static IEnumerable<Collider> Colliders()
+		{
+			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>();
+		}
+
+		// The nearest collider in the mask that the segment enters; one holding start is not hit
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
+		{
+			hitInfo = new RaycastHit();
+			float nearest = float.MaxValue;
+			foreach(Collider c in Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+			{
+				Vector3 centre = c.transform.position, half = c.transform.localScale * 0.5f;
+				float enter = 0, exit = 1;
+				bool inside = true;
+				for(int i = 0; i < 3; i++)
+				{
+					float lo = centre[i] - System.Math.Abs(half[i]), hi = centre[i] + System.Math.Abs(half[i]);
+					inside &= start[i] >= lo && start[i] <= hi;
+					float d = end[i] - start[i];
+					if(d == 0)
+					{
+						if(start[i] < lo || start[i] > hi) exit = -1;
+						continue;
+					}
+					float t1 = (lo - start[i]) / d, t2 = (hi - start[i]) / d;
+					enter = System.Math.Max(enter, System.Math.Min(t1, t2));
+					exit = System.Math.Min(exit, System.Math.Max(t1, t2));
+				}
+				if(!inside && enter <= exit && enter < nearest)
+				{
+					nearest = enter;
+					hitInfo.collider = c;
+					hitInfo.point = start + (end - start) * enter;
+				}
+			}
+			return hitInfo.collider;
+		}
+
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			return Colliders().Where(c => (c.Closest(position) - position).magnitude <= radius).ToArray();
+		}
+	}
+
+	// A box centred on its object, sized by its localScale
+	public class Collider : Component
+	{
+		public bool isTrigger;
+
+		internal Vector3 Closest(Vector3 p)
+		{
+			Vector3 c = transform.position, h = transform.localScale * 0.5f;
+			return new Vector3(System.Math.Clamp(p.x, c.x - System.Math.Abs(h.x), c.x + System.Math.Abs(h.x)),
+				System.Math.Clamp(p.y, c.y - System.Math.Abs(h.y), c.y + System.Math.Abs(h.y)),
+				System.Math.Clamp(p.z, c.z - System.Math.Abs(h.z), c.z + System.Math.Abs(h.z)));
+		}
+
+		internal bool Overlaps(Collider other)
+		{
+			Vector3 d = transform.position - other.transform.position, s = (transform.localScale + other.transform.localScale) * 0.5f;
+			return System.Math.Abs(d.x) <= System.Math.Abs(s.x) && System.Math.Abs(d.y) <= System.Math.Abs(s.y) && System.Math.Abs(d.z) <= System.Math.Abs(s.z);
+		}
+	}
+
+	// Moves its object; the ground is the plane y = 0
+	public class CharacterController : Collider
+	{
+		public bool isGrounded;
+
+		public void Move(Vector3 motion)
+		{
+			Vector3 p = transform.position + motion;
+			isGrounded = p.y <= 0;
+			transform.position = isGrounded ? new Vector3(p.x, 0, p.z) : p;
+		}
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 position { get { return transform.position; } }
+		public Quaternion rotation { get { return transform.rotation; } }
+
+		public void MovePosition(Vector3 position)
+		{
+			transform.position = position;
+		}
+
+		public void MoveRotation(Quaternion rotation)
+		{
+			transform.rotation = rotation;
+		}
+	}
+
+	public struct JointLimits
+	{
+		public float min, max;
+	}
+
+	public class HingeJoint : Component
+	{
+		public float breakForce;
+		public JointLimits limits;
+		public bool useLimits;
+		public Rigidbody connectedBody;
+	}
+
+	// Goes straight toward the last destination at its speed
+	public class NavMeshAgent : Behaviour
+	{
+		public float speed = 3.5f;
+		Vector3? destination;
+
+		public bool SetDestination(Vector3 target)
+		{
+			destination = target;
+			return true;
+		}
+
+		void Update()
+		{
+			if(destination == null)
+				return;
+			Vector3 way = destination.Value - transform.position;
+			float step = speed * Time.deltaTime, left = way.magnitude;
+			transform.position = left <= step ? destination.Value : transform.position + way * (step / left);
+		}
+	}
+}
