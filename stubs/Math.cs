@@ -116,10 +116,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				double ex = System.Math.Asin(System.Math.Clamp(2 * (w * x - y * z), -1, 1));
-				double ey = System.Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y));
-				double ez = System.Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z));
-				return new Vector3(Mathf.Repeat((float)ex * Mathf.Rad2Deg, 360), Mathf.Repeat((float)ey * Mathf.Rad2Deg, 360), Mathf.Repeat((float)ez * Mathf.Rad2Deg, 360));
+				System.Func<double, float> deg = r => ((float)r * Mathf.Rad2Deg + 360) % 360;
+				return new Vector3(deg(System.Math.Asin(System.Math.Clamp(2 * (w * x - y * z), -1, 1))),
+					deg(System.Math.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
+					deg(System.Math.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
 			}
 		}
 
@@ -147,11 +147,6 @@ namespace UnityEngine
 		internal static float Clamp01(float t)
 		{
 			return t < 0 ? 0 : t > 1 ? 1 : t;
-		}
-
-		internal static float Repeat(float t, float length)
-		{
-			return t - (float)System.Math.Floor(t / length) * length;
 		}
 
 		public static float Lerp(float a, float b, float t)

@@ -22,26 +22,16 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float nearest = float.MaxValue;
-			foreach(Collider c in Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+			foreach(Collider c in Colliders().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.Distance(start) > 0))
 			{
-				Vector3 centre = c.transform.position, half = c.transform.localScale * 0.5f;
 				float enter = 0, exit = 1;
-				bool inside = true;
 				for(int i = 0; i < 3; i++)
 				{
-					float lo = centre[i] - System.Math.Abs(half[i]), hi = centre[i] + System.Math.Abs(half[i]);
-					inside &= start[i] >= lo && start[i] <= hi;
-					float d = end[i] - start[i];
-					if(d == 0)
-					{
-						if(start[i] < lo || start[i] > hi) exit = -1;
-						continue;
-					}
-					float t1 = (lo - start[i]) / d, t2 = (hi - start[i]) / d;
+					float d = end[i] - start[i], t1 = (c.min[i] - start[i]) / d, t2 = (c.max[i] - start[i]) / d;
 					enter = System.Math.Max(enter, System.Math.Min(t1, t2));
 					exit = System.Math.Min(exit, System.Math.Max(t1, t2));
 				}
-				if(!inside && enter <= exit && enter < nearest)
+				if(enter <= exit && enter < nearest)
 				{
 					nearest = enter;
 					hitInfo.collider = c;
@@ -53,7 +43,7 @@ namespace UnityEngine
 
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return Colliders().Where(c => (c.Closest(position) - position).magnitude <= radius).ToArray();
+			return Colliders().Where(c => c.Distance(position) <= radius).ToArray();
 		}
 	}
 
@@ -62,21 +52,29 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 
-		internal Vector3 Closest(Vector3 p)
+		internal Vector3 min { get { return transform.position - transform.localScale * 0.5f; } }
+		internal Vector3 max { get { return transform.position + transform.localScale * 0.5f; } }
+
+		// From a point to the box; 0 inside
+		internal float Distance(Vector3 p)
 		{
-			Vector3 c = transform.position, h = transform.localScale * 0.5f;
-			return new Vector3(System.Math.Clamp(p.x, c.x - System.Math.Abs(h.x), c.x + System.Math.Abs(h.x)),
-				System.Math.Clamp(p.y, c.y - System.Math.Abs(h.y), c.y + System.Math.Abs(h.y)),
-				System.Math.Clamp(p.z, c.z - System.Math.Abs(h.z), c.z + System.Math.Abs(h.z)));
+			float sum = 0;
+			for(int i = 0; i < 3; i++)
+			{
+				float gap = System.Math.Max(System.Math.Max(min[i] - p[i], p[i] - max[i]), 0);
+				sum += gap * gap;
+			}
+			return (float)System.Math.Sqrt(sum);
 		}
 
 		internal bool Overlaps(Collider other)
 		{
-			Vector3 d = transform.position - other.transform.position, s = (transform.localScale + other.transform.localScale) * 0.5f;
-			return System.Math.Abs(d.x) <= System.Math.Abs(s.x) && System.Math.Abs(d.y) <= System.Math.Abs(s.y) && System.Math.Abs(d.z) <= System.Math.Abs(s.z);
+			for(int i = 0; i < 3; i++)
+				if(min[i] > other.max[i] || other.min[i] > max[i])
+					return false;
+			return true;
 		}
 	}
-
 	// Moves its object; the ground is the plane y = 0
 	public class CharacterController : Collider
 	{

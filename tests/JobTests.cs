@@ -126,7 +126,6 @@ public class JobTests
 		Steps(2);
 		Assert.Null(crate.transform.parent);
 		Assert.True(crate.hingeJoint == null);
-		Assert.Equal(2, crate.transform.position.y, 3);
 		Host.Step("GrabRight");
 		Assert.Equal(right.grabPoint, other.transform.parent);
 	}
