@@ -82,8 +82,7 @@ namespace UnityEngine
 				return;
 			if(obj is GameObject g)
 			{
-				if(g.activeInHierarchy)
-					Disable(g);
+				Disable(g);
 				g.transform.parent = null;
 				Erase(g);
 				return;
@@ -121,6 +120,7 @@ namespace UnityEngine
 			touching.Clear();
 			GL.vertices.Clear();
 			GL.texCoords.Clear();
+			// Nothing held this frame or the one before
 			Input.Hold();
 			Input.Hold();
 			Time.time = 0;
