@@ -24,10 +24,15 @@ namespace UnityEngine
 				m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 
+		// The components of active objects
+		internal static IEnumerable<Component> Active()
+		{
+			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components);
+		}
+
 		static Behaviour[] Live()
 		{
-			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-				.OfType<Behaviour>().Where(b => b.enabled).ToArray();
+			return Active().OfType<Behaviour>().Where(b => b.enabled).ToArray();
 		}
 
 		// One frame: what is held ("Jump", "escape", "Vertical=1"), Start, FixedUpdate, Update, triggers, Destroy
@@ -62,12 +67,16 @@ namespace UnityEngine
 						now.Add((all[i], all[j]));
 			foreach(var (a, b) in now.Except(touching).ToArray())
 			{
-				foreach(Behaviour s in a.gameObject.components.OfType<Behaviour>().ToArray())
-					Call(s, "OnTriggerEnter", b);
-				foreach(Behaviour s in b.gameObject.components.OfType<Behaviour>().ToArray())
-					Call(s, "OnTriggerEnter", a);
+				Enter(a, b);
+				Enter(b, a);
 			}
 			touching = now;
+		}
+
+		static void Enter(Collider c, Collider other)
+		{
+			foreach(Behaviour b in c.gameObject.components.OfType<Behaviour>().ToArray())
+				Call(b, "OnTriggerEnter", other);
 		}
 
 		internal static void Disable(GameObject g)

@@ -54,8 +54,7 @@ namespace UnityEngine
 		// The array's runtime type is type[]
 		public static Object[] FindObjectsOfType(System.Type type)
 		{
-			Component[] found = Host.objects.Where(g => g.activeInHierarchy)
-				.SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			Component[] found = Host.Active().Where(type.IsInstanceOfType).ToArray();
 			Object[] result = (Object[])System.Array.CreateInstance(type, found.Length);
 			found.CopyTo(result, 0);
 			return result;

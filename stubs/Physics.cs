@@ -14,7 +14,7 @@ namespace UnityEngine
 	{
 		internal static IEnumerable<Collider> Colliders()
 		{
-			return Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>();
+			return Host.Active().OfType<Collider>();
 		}
 
 		// The nearest collider in the mask that the segment enters; one holding start is not hit
@@ -75,6 +75,7 @@ namespace UnityEngine
 			return true;
 		}
 	}
+
 	// Moves its object; the ground is the plane y = 0
 	public class CharacterController : Collider
 	{
