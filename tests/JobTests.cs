@@ -137,11 +137,10 @@ public class JobTests
 		wall.AddComponent<Collider>();
 	}
 
-	static Projectile Shot(float z, float turn)
+	static Projectile Shot(float z)
 	{
 		GameObject shot = Make(0, 0, z);
 		shot.transform.localScale = Vector3.one * 0.2f;
-		shot.transform.eulerAngles = new Vector3(0, turn, 0);
 		shot.AddComponent<Collider>().isTrigger = true;
 		return shot.AddComponent<Projectile>();
 	}
@@ -157,8 +156,8 @@ public class JobTests
 		GameObject manager = Make(0, 0, 0);
 		manager.AddComponent<PlayerManager>();
 		manager.AddComponent<EndGameManager>();
-		Projectile[] shots = Enumerable.Range(0, 10).Select(i => Shot(-3.1f - i, 0)).ToArray();
-		Projectile stray = Shot(3, 0);
+		Projectile[] shots = Enumerable.Range(0, 10).Select(i => Shot(-3.1f - i)).ToArray();
+		Projectile stray = Shot(3);
 
 		Steps(13, "GrabLeft");
 		Assert.False(shots[0]);
