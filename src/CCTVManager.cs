@@ -40,4 +40,12 @@ public class CCTVManager : MonoBehaviour
 	void Start () {
 		SetUpCameras();
 	}
+
+	void OnDestroy () {
+		if(renderTextures == null)
+			return;
+		foreach(RenderTexture texture in renderTextures) {
+			texture.Release();
+		}
+	}
 }

@@ -13,7 +13,7 @@ public class LookAtAxis : MonoBehaviour
 	
 	void Update ()
 	{
-		var rotation = Quaternion.LookRotation(target.position - transform.localPosition);
+		var rotation = Quaternion.LookRotation(target.position - transform.position);
 		
 		if(lookAxis == LookAxis.X){
 			rotation.y = 0.0f;
@@ -28,7 +28,7 @@ public class LookAtAxis : MonoBehaviour
 			rotation.y = 0.0f;
 		}
 		
-		transform.localRotation = Quaternion.Lerp(transform.localRotation, rotation, Time.deltaTime * damping);
+		transform.rotation = Quaternion.Lerp(transform.rotation, rotation, Time.deltaTime * damping);
 	}
 	
 	//What axis does the object look at the object

@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class MimicTransform : MonoBehaviour
 {
-	//Clones the position of the target
+	//Clones the position and rotation of the target
 	
 	public Transform target;
 	
 	void Update ()
 	{
 		transform.position = target.position;
-		transform.rotation = transform.rotation;
+		transform.rotation = target.rotation;
 	}
 } 

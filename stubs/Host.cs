@@ -99,6 +99,7 @@ namespace UnityEngine
 			Component c = (Component)obj;
 			if(c is Behaviour b && b.enabled && c.gameObject.activeInHierarchy)
 				Call(c, "OnDisable");
+			Call(c, "OnDestroy");
 			c.gameObject.components.Remove(c);
 			c.destroyed = true;
 		}
@@ -108,7 +109,10 @@ namespace UnityEngine
 			foreach(Transform child in g.transform.children)
 				Erase(child.gameObject);
 			foreach(Component c in g.components)
+			{
+				Call(c, "OnDestroy");
 				c.destroyed = true;
+			}
 			g.destroyed = true;
 			objects.Remove(g);
 		}

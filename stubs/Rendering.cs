@@ -19,6 +19,11 @@ namespace UnityEngine
 			this.height = height;
 		}
 
+		// No renderer: there is no texture memory to free
+		public void Release()
+		{
+		}
+
 		public void SetGlobalShaderProperty(string propertyName)
 		{
 			globals[propertyName] = this;

@@ -281,11 +281,18 @@ public class JobTests
 		turret.target = target;
 		MimicTransform marker = Make(0, 0, 0).AddComponent<MimicTransform>();
 		marker.target = target;
+		// On a rail that is moved and turned
+		Transform rail = Make(10, 0, 0).transform;
+		rail.eulerAngles = new Vector3(0, 90, 0);
+		LookAtAxis railTurret = Make(10, 0, 0, rail).AddComponent<LookAtAxis>();
+		railTurret.lookAxis = LookAtAxis.LookAxis.Y;
+		railTurret.target = target;
 
 		Host.Step();
 		Assert.InRange(turret.transform.eulerAngles.y, 1, 5);
 		Steps(300);
 		Assert.Equal(45, turret.transform.eulerAngles.y, 1);
+		Assert.Equal(0, railTurret.transform.TransformDirection(Vector3.forward).x, 2);
 		Assert.Equal(0, turret.transform.eulerAngles.x, 1);
 		Assert.Equal(0, Vector3.Distance(target.position, marker.transform.position), 3);
 	}
