@@ -23,9 +23,8 @@ public class OVRUtils
 	/// Draws a full-viewport quad into dest once per material pass, with the source bound as
 	/// _MainTex.
 	/// </summary>
-	public void Blit(RenderTexture source, RenderTexture dest, Material m, bool flip)
+	public void Blit(RenderTexture source, RenderTexture dest, Material material, bool flip)
 	{
-		Material material = m;
 		RenderTexture.active = dest;
 		source.SetGlobalShaderProperty("_MainTex");
 		GL.PushMatrix();
