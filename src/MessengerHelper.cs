@@ -8,9 +8,6 @@ using UnityEngine;
 /// Persists across scene loads so messenger handlers are cleared whenever this is disabled.
 /// </summary>
 public sealed class MessengerHelper : MonoBehaviour {
-	public MessengerHelper()
-	{
-	}
 	private void Awake()
 	{
 		DontDestroyOnLoad(gameObject);
