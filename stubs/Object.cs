@@ -177,7 +177,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
+			set { rotation = Quaternion.Euler(value); }
 		}
 
 		// Setting the parent keeps the world position and rotation
